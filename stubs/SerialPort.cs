@@ -21,7 +21,7 @@ namespace System.IO.Ports
 
         public string PortName { get; set; }
         public int ReadTimeout { get; set; }
-        public int ReadBufferSize { get; set; }
+        public int ReadBufferSize { get; set; } = 4096;
         public Encoding Encoding { get; set; }
         public event SerialDataReceivedEventHandler DataReceived;
 
@@ -48,7 +48,7 @@ namespace System.IO.Ports
 
         private void ReadLoop()
         {
-            byte[] chunk = new byte[ReadBufferSize > 0 ? ReadBufferSize : 4096];
+            byte[] chunk = new byte[ReadBufferSize];
             int n;
             while ((n = stream.Read(chunk, 0, chunk.Length)) > 0)
             {
