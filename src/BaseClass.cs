@@ -14,13 +14,22 @@ public class BaseClass
     /// </summary>
     public bool ExecuteSQL(string txtSql)
     {
-        // Each call opens its own connection to QCDB.mdb in the startup folder. The connection is
-        // closed only after ExecuteNonQuery returns, so an exception leaves it open.
+        // Each call opens its own connection to QCDB.mdb in the startup folder and closes it again,
+        // also when ExecuteNonQuery throws.
         OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source= " + System.Windows.Forms.Application.StartupPath + "\\QCDB.mdb");
         OleDbCommand cmd = new OleDbCommand(txtSql,conn);
         cmd.CommandType = CommandType.Text;
         conn.Open();
-        int a = cmd.ExecuteNonQuery();
+        int a;
+        try
+        {
+            a = cmd.ExecuteNonQuery();
+        }
+        catch
+        {
+            conn.Close();
+            throw;
+        }
         // Returns true only when at least one row was affected; zero rows gives false.
         if (a > 0)
         {

@@ -1,6 +1,8 @@
 // Stand-in for System.IO.Ports.SerialPort, compiled in off Windows only: Mono's SerialPort never
 // raises DataReceived and cannot open a pty. This one opens PortName as a file (the program's end
 // of a pty pair, or a FIFO), reads it on a background thread and raises DataReceived on each arrival.
+// As a real port is taken by one program at a time, a port that one SerialPort of this process has
+// opened is denied to the next.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
@@ -11,6 +13,7 @@ namespace System.IO.Ports
 {
     public class SerialPort : Component
     {
+        private static readonly HashSet<string> openPorts = new HashSet<string>();
         private readonly Queue<byte> received = new Queue<byte>();
         private FileStream stream;
 
@@ -32,6 +35,9 @@ namespace System.IO.Ports
 
         public void Open()
         {
+            lock (openPorts)
+                if (!openPorts.Add(PortName))
+                    throw new UnauthorizedAccessException("Access to the port '" + PortName + "' is denied.");
             stream = new FileStream(PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
             new Thread(ReadLoop) { IsBackground = true }.Start();
         }

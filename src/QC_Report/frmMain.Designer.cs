@@ -10,9 +10,16 @@ namespace QC_Report
             System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
             if (GetPort() != "")
             {
-                LBox1.Items.Add("Comport Connected!");
-                spCom.Open();
-                spCom.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(port_DataReceived);
+                try
+                {
+                    spCom.Open();
+                    LBox1.Items.Add("Comport Connected!");
+                    spCom.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(port_DataReceived);
+                }
+                catch (System.UnauthorizedAccessException)
+                {
+                    LBox1.Items.Add("Comport Error!");
+                }
             }
             else
             {

@@ -70,9 +70,12 @@ namespace QC_Report
                   
                     String[] s_Buf = Bufs[i].Split(new char[] {' '});
 
-                    DGBG.Rows.Add(s_Buf[0], s_Buf[1], s_Buf[2], s_Buf[3]);
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        DGBG.Rows.Add(s_Buf[0], s_Buf[1], s_Buf[2], s_Buf[3]);
 
-                    LBox1.Items.Add(s_Buf[2] + s_Buf[3] + " Data Upload");
+                        LBox1.Items.Add(s_Buf[2] + s_Buf[3] + " Data Upload");
+                    });
 
                     if (i == Bufs.Length - 1) TmpAll = "";
                 }

@@ -122,6 +122,11 @@ public class FrmMainTests
             var grid = Find<DataGridView>(form, "DGBG");
             var list = Find<ListBox>(form, "LBox1");
             Assert.Equal("Comport Connected!", list.Items[0]);
+            var second = Start();
+            Assert.Equal(new object[] { "Comport Error!" }, Find<ListBox>(second, "LBox1").Items.Cast<object>());
+            second.Dispose();
+            var addedOn = new System.Collections.Generic.List<int>();
+            grid.RowsAdded += (s, e) => addedOn.Add(Thread.CurrentThread.ManagedThreadId);
             using (var meter = new FileStream(port, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
             {
                 Action<string> send = text => { meter.Write(System.Text.Encoding.ASCII.GetBytes(text), 0, text.Length); Thread.Sleep(300); };
@@ -134,6 +139,7 @@ public class FrmMainTests
                 grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
             Assert.Equal(new object[] { "Comport Connected!", "105mg/dL Data Upload", "5.4mmol/L Data Upload", "98mg/dL Data Upload" },
                 list.Items.Cast<object>());
+            Assert.Equal(Enumerable.Repeat(Thread.CurrentThread.ManagedThreadId, 3), addedOn);
             form.Dispose();
         }
         finally
